@@ -499,7 +499,7 @@ namespace WCLogView
             // ComPortal.LOG sits in a sibling folder of the server folder, so the last path
             // segment of curpath is replaced. Example: C:\WC\Server gives
             // C:\WC\ComPortal\ComPortal.LOG.
-            int n = logfile[2].LastIndexOf(@"\");
+            int n = logfile[2].LastIndexOfAny(new char[] { '\\', '/' });
             logfile[2] = logfile[2].Substring(0, n) + @"\ComPortal\ComPortal.LOG";
             logfile[3] = curpath + @"\PtServer Errors.csv";
             logfile[4] = curpath + @"\PtServer System Information.csv";
