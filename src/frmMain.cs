@@ -802,6 +802,7 @@ namespace WCLogView
 					}
 				}
 
+				logcount++;
 				// The first field holds the timestamp; the date is read from characters 2-9 and
 				// the time from 11-18, so a shorter first field throws.
 				eventTime[logcount] = eventList[0].Substring(11,8);
@@ -854,7 +855,6 @@ namespace WCLogView
 
 				if (addcontinue)
 				{
-					logcount++;
 					// Skips the row whose number equals Lines.Length-2, as the comment marks it an
 					// unwanted line.
 					if (logcount != arraylength-2)   //Protect from unwanted line
@@ -932,16 +932,17 @@ namespace WCLogView
 					}
 				}
 
+				logcount++;
 				eventTime[logcount] = eventList[0].Substring(11,8);
 				eventDate[logcount] = eventList[0].Substring(2,8);
 				
 				eventType[logcount] = "Information";
 				eventUser[logcount] = "N/A";
 				eventComputer[logcount] = "LOCALHOST";
-				eventDesc[logcount] = "System Uptime: " + eventList[2] + "\r\n";
+				eventDesc[logcount] = "System Uptime: " + eventList[1] + "\r\n";
 				eventDesc[logcount] = eventDesc[logcount] + "Kernel CPU/Percent: " + eventList[2] + " / " + eventList[3] + "\r\n";
 				eventDesc[logcount] = eventDesc[logcount] + "User CPU/Percent: " + eventList[4] + " / " + eventList[5] + "\r\n";
-				eventDesc[logcount] = eventDesc[logcount] + "CPU/Percent: " + eventList[5] + " / " + eventList[7] + "\r\n";
+				eventDesc[logcount] = eventDesc[logcount] + "CPU/Percent: " + eventList[6] + " / " + eventList[7] + "\r\n";
 				eventDesc[logcount] = eventDesc[logcount] + "Page Fault Count: " + eventList[8] + "\r\n";
 				eventDesc[logcount] = eventDesc[logcount] + "Working Set Size: " + eventList[9] + "\r\n";
 				eventDesc[logcount] = eventDesc[logcount] + "Quota Paged/Non-Paged Pool Usage: " + eventList[10] + " / " + eventList[11] + "\r\n";
@@ -967,7 +968,6 @@ namespace WCLogView
 
 				if (addcontinue)
 				{
-					logcount++;
 					if (logcount != arraylength-2)   //Protect from unwanted line
 					{
 						string[] entry = {logcount.ToString(),eventDate[logcount],eventTime[logcount],"Info","System Runtime Information"};
