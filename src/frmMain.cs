@@ -1223,11 +1223,9 @@ namespace WCLogView
             else
             {
                 curserver = servername;
-                // credset is set to true before connecting, so the branch that asks for
-                // credentials below is not reached from here.
                 if (credset == false)
                 {
-                    credset = true;
+                    SetCredentials();
                 }
 
                 if (credset == true)
