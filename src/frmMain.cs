@@ -372,6 +372,9 @@ namespace WCLogView
         private void frmMain_Load(object sender, System.EventArgs e)
 		{
             GetLocalVer();
+            // A missing service key has closed the form through Application.Exit; a dialog shown
+            // now would take the quit message and keep the program running.
+            if (IsDisposed) return;
 			Acknowledge ack = new Acknowledge();
 			ack.ShowDialog();
 			// Setting SelectedIndex fires cboLog_SelectedIndexChanged, which loads the first log.
