@@ -14,8 +14,6 @@ namespace WCLogView.Tests
 	/// <summary>One test a job of shared/JOBS.md, each driving frmMain as the program joins it.</summary>
 	public class JobTests
 	{
-		const string ServiceKey = @"SYSTEM\CurrentControlSet\Services\PowerTerm WebConnect Server 5.6";
-
 		static readonly string[] ServerLog =
 		{
 			"1|12/01/26|08:00:01|INFO|[Server] Server started without errors",
@@ -41,7 +39,8 @@ namespace WCLogView.Tests
 		[Fact]
 		public void Start_WithoutTheServiceKey_SaysNotInstalledAndEnds()
 		{
-			Registry.LocalMachine.DeleteSubKeyTree(ServiceKey);
+			string key = Session.ServiceKey; // lays the stand-in registry before its first use
+			Registry.LocalMachine.DeleteSubKeyTree(key);
 			try
 			{
 				bool ran = false;
@@ -51,7 +50,7 @@ namespace WCLogView.Tests
 			}
 			finally
 			{
-				Registry.LocalMachine.CreateSubKey(ServiceKey).SetValue("ImagePath", "\"C:\\WC\\Server\\PtServer.exe\"");
+				Registry.LocalMachine.CreateSubKey(key).SetValue("ImagePath", "\"C:\\WC\\Server\\PtServer.exe\"");
 			}
 		}
 

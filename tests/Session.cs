@@ -22,6 +22,7 @@ namespace WCLogView.Tests
 	public class Session
 	{
 		public static readonly string ServerDir = Path.GetDirectoryName(Application.ExecutablePath);
+		public static readonly string ServiceKey = @"SYSTEM\CurrentControlSet\Services\PowerTerm WebConnect Server 5.6";
 		public static readonly string Profile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		static readonly string Stubs = FindStubs(ServerDir);
 		static Exception error;
