@@ -67,7 +67,6 @@ namespace java.util.zip
 		public ZipOutputStream(java.io.OutputStream output)
 		{
 			archive = new ZipArchive(output.stream, ZipArchiveMode.Create);
-			stream = output.stream;
 		}
 
 		public void putNextEntry(ZipEntry entry)
