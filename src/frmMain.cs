@@ -858,9 +858,7 @@ namespace WCLogView
 
 				if (addcontinue)
 				{
-					// Skips the row whose number equals Lines.Length-2, as the comment marks it an
-					// unwanted line.
-					if (logcount != arraylength-2)   //Protect from unwanted line
+					if (logcount != arraylength-1)   //Protect from unwanted line
 					{
 						string[] entry = {logcount.ToString(),eventDate[logcount],eventTime[logcount],eventType[logcount],eventUser[logcount] + " - " + work};
 						ListViewItem lvi = new ListViewItem(entry);
@@ -971,7 +969,7 @@ namespace WCLogView
 
 				if (addcontinue)
 				{
-					if (logcount != arraylength-2)   //Protect from unwanted line
+					if (logcount != arraylength-1)   //Protect from unwanted line
 					{
 						string[] entry = {logcount.ToString(),eventDate[logcount],eventTime[logcount],"Info","System Runtime Information"};
 						ListViewItem lvi = new ListViewItem(entry);

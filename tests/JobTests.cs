@@ -127,7 +127,8 @@ namespace WCLogView.Tests
 			Session s = Session.Run(x =>
 			{
 				x.ChooseLog(4);
-				Assert.Equal(new[] { "1|26-12-01|08:15:00|Info|System Runtime Information", "2|26-12-01|08:30:00|Info|System Runtime Information" }, x.Rows);
+				Assert.Equal(new[] { "1|26-12-01|08:15:00|Info|System Runtime Information", "2|26-12-01|08:30:00|Info|System Runtime Information",
+					"3|26-12-01|08:45:00|Info|System Runtime Information" }, x.Rows);
 				x.DoubleClickRow(1);
 			});
 			Assert.Contains("Time: 08:30:00", s.Dialogs[1]);
@@ -146,6 +147,7 @@ namespace WCLogView.Tests
 					"2|26-12-01|08:03:30|Login|Portal User - Login Successful",
 					"3|26-12-01|08:06:00|Login|asmith - Login Lost",
 					"4|26-12-01|08:30:00|Logout|jdoe - User Logged Out",
+					"5|26-12-01|09:10:00|Logout|Portal User - User Logged Out",
 				}, x.Rows);
 				Assert.Equal(Color.Red, x.List.Items[2].BackColor);
 				Assert.Equal(Color.Blue, x.List.Items[3].ForeColor);
