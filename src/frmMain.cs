@@ -1223,6 +1223,7 @@ namespace WCLogView
             }
             else
             {
+                string lastserver = curserver;
                 curserver = servername;
                 if (credset == false)
                 {
@@ -1253,10 +1254,9 @@ namespace WCLogView
                                 if (rKey == null)
                                 {
                                     rKey = RegistryKey.OpenRemoteBaseKey(RegistryHive.LocalMachine, curserver).OpenSubKey(keypath + "5.5");
-                                    // If no version key exists serverlocation keeps its old value
-                                    // and the trimming below runs on it; an empty value throws and
-                                    // ends up in the catch.
-                                    if (rKey != null) serverlocation = rKey.GetValue(valstr).ToString();
+                                    // If no version key exists rKey is null here and the call
+                                    // throws into the catch.
+                                    serverlocation = rKey.GetValue(valstr).ToString();
                                 }
                                 else serverlocation = rKey.GetValue(valstr).ToString();
                             }
@@ -1278,14 +1278,15 @@ namespace WCLogView
                     catch
                     {
                         MessageBox.Show("Either server does not have WebConnect installed, does\r\nnot exist, or you do not have access to the server." + "\r\n\r\n" + "Try launching the Log Viewer as a different user.", "Failure");
-                        // A failed connection clears credset. curserver has already been set to
-                        // the new name, so later refreshes point at that server.
+                        // A failed connection clears credset and goes back to the server shown before.
                         credset = false;
+                        curserver = lastserver;
                     }
                 }
                 else
                 {
                     MessageBox.Show("You must enter credentials before connecting to another server.", "Credentials");
+                    curserver = lastserver;
                 }
 
             }

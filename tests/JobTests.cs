@@ -275,8 +275,14 @@ namespace WCLogView.Tests
 		[Fact]
 		public void Connect_WithCredentials_EndsInFailureAndAsksAgain()
 		{
-			Session s = Session.Run(x => { x.Click("btnConnect"); x.Click("btnConnect"); },
-				Answers("WCSERVER02", "admin", "secret", "EXAMPLE", "WCSERVER02", "admin", "secret", "EXAMPLE"));
+			Session s = Session.Run(x =>
+			{
+				x.Click("btnConnect");
+				x.Click("btnConnect");
+				x.Click("btnRefresh");
+				Assert.Equal("LOCALHOST", x.Get<Label>("lblServer").Text);
+				Assert.Equal(ServerLog, x.Rows);
+			}, Answers("WCSERVER02", "admin", "secret", "EXAMPLE", "WCSERVER02", "admin", "secret", "EXAMPLE"));
 			string[] failed = { "InputBox2", "Failure: Either server does not have WebConnect installed, does\r\nnot exist, or you do not have access to the server.\r\n\r\nTry launching the Log Viewer as a different user." };
 			Assert.Equal(failed.Concat(failed), AfterServerName(s));
 		}
@@ -294,13 +300,14 @@ namespace WCLogView.Tests
 			{
 				x.Click("btnConnect");
 				x.Click("btnRefresh");
-				Assert.Equal("WCSERVER02", x.Get<Label>("lblServer").Text);
+				Assert.Equal("LOCALHOST", x.Get<Label>("lblServer").Text);
+				Assert.Equal(ServerLog, x.Rows);
 				x.ChooseLog(1);
 				x.Click("btnConnect");
 				Assert.Equal("LOCALHOST", x.Get<Label>("lblServer").Text);
 				Assert.Equal("1|12/01/26|07:59:58|INFO|Starter running", x.Rows[0]);
 			}, Answers("WCSERVER02", "", "", "", "LOCALHOST"));
-			Assert.Contains(s.Dialogs, d => d.StartsWith("File Not Found: File: \"\\\\WCSERVER02\\"));
+			Assert.DoesNotContain(s.Dialogs, d => d.StartsWith("File Not Found"));
 		}
 
 		[Fact]
