@@ -484,9 +484,9 @@ namespace WCLogView
 
             if (curserver == "LOCALHOST")
             {
-                // For the local server the log folder is taken as the folder holding this
-                // executable, not the ImagePath folder worked out by GetLocalVer.
-                curpath = Path.GetDirectoryName(Application.ExecutablePath);               
+                // For the local server the log folder is the ImagePath folder worked out by
+                // GetLocalVer.
+                curpath = serverlocation;
             }
             else
             {
@@ -566,6 +566,7 @@ namespace WCLogView
 			logcount = 0;
 
 			bool addcontinue = true;
+			bool ismatch = true;
             string testlist=String.Empty;
             bool iserror = false;
             bool iswarning = false;
@@ -614,12 +615,11 @@ namespace WCLogView
 
 				if (recycled)
 				{
-					// A line starting with "~" ends parsing. An empty line here throws, since
-					// Substring(0, 1) needs at least one character.
-					if (eventArray[z].Substring(0, 1) == "~") break;
+					// A line starting with "~" ends parsing.
+					if (eventArray[z].StartsWith("~")) break;
 
 					s = eventArray[z];
-					if (s.Length >= 34)
+					if (s.Length >= 35)
 					{
 						// A line with 33 spaces and a bar is a continuation of the entry above it,
 						// not a new entry.
@@ -629,8 +629,8 @@ namespace WCLogView
 							if (s.Substring(0,1)!="^")
 							{
 								// addcontinue is cleared before the filter checks, so only a match
-								// sets it back; the same flag then decides whether continuation
-								// lines attach to the entry.
+								// sets it back; ismatch keeps that result so continuation lines
+								// attach only to an entry the filter kept.
 								addcontinue = false;
 							
 								if (cboType.SelectedIndex == 0)
@@ -653,6 +653,7 @@ namespace WCLogView
 									if (s.IndexOf("LOGGED-OUT") > -1) addcontinue = true;
 									if (s.IndexOf("Logoff message") > -1) addcontinue = true;
 								}
+								ismatch = addcontinue;
 
 								if (addcontinue)
 								{
@@ -661,8 +662,8 @@ namespace WCLogView
 									// relies on this with SelectedIndices[0]+1.
 									logcount++;
 									// Fixed column layout: date in 0-7, time in 9-16, type in
-									// 28-31 and text from 35. Lines of 34 characters throw at
-									// Substring(35, ...).
+									// 28-31 and text from 35; shorter lines hold no text and are
+									// passed over.
 									eventTime[logcount] = s.Substring(9,8);
 									eventDate[logcount] = s.Substring(0,8);
 									eventUser[logcount] = "N/A";
@@ -679,9 +680,9 @@ namespace WCLogView
 						//			failure/timeout.  To try again, press Enter or click this screen.
 						else
 						{
-							if (!addcontinue) eventDesc[logcount] = eventDesc[logcount] + s.Substring(35,s.Length-35) + "\r\n";
+							if (!addcontinue && ismatch) eventDesc[logcount] = eventDesc[logcount] + s.Substring(35,s.Length-35) + "\r\n";
 						}
-					}//End s.Length >= 34
+					}//End s.Length >= 35
 
 					//add error to listviewer
 					if (addcontinue)
@@ -886,9 +887,9 @@ namespace WCLogView
 			RunProcess.StartInfo.FileName = logfile[cboLog.SelectedIndex];
 			RunProcess.StartInfo.UseShellExecute = true; 
 			RunProcess.StartInfo.RedirectStandardOutput = false;
-			RunProcess.Start();	
-			// WaitForExit blocks this form until the program that opened the log file exits.
-			RunProcess.WaitForExit();
+			// WaitForExit blocks this form until the program that opened the log file exits; when
+			// the shell hands the file to a program already running, no process is started to wait for.
+			if (RunProcess.Start()) RunProcess.WaitForExit();
 		}//End btnNotepad_Click
         #endregion
 

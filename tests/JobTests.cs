@@ -50,7 +50,7 @@ namespace WCLogView.Tests
 			}
 			finally
 			{
-				Registry.LocalMachine.CreateSubKey(key).SetValue("ImagePath", "\"C:\\WC\\Server\\PtServer.exe\"");
+				Registry.LocalMachine.CreateSubKey(key).SetValue("ImagePath", Session.ImagePath);
 			}
 		}
 
@@ -84,13 +84,19 @@ namespace WCLogView.Tests
 				x.ChooseLog(2);
 				Assert.Equal(new[] { "1|12/01/26|08:00:05|INFO|Portal started", "2|12/01/26|08:10:20|ERR |ERROR: portal page request timed out", "3|12/01/26|08:12:00|INFO|Portal page served to WS-ACCT-04" }, x.Rows);
 				Assert.Equal(Color.Red, x.List.Items[1].BackColor);
+				// A blank line and a line with no text after the recycle line are passed over.
+				List<string> lines = File.ReadAllLines(Session.FileOf(0)).ToList();
+				lines.InsertRange(lines.Count - 1, new[] { "", "12/01/26 10:00:00 [0000006] INFO :" });
+				File.WriteAllText(Session.FileOf(0), string.Join("\r\n", lines) + "\r\n");
+				x.ChooseLog(0);
+				Assert.Equal(ServerLog, x.Rows);
 			});
 		}
 
 		[Fact]
 		public void Filter_ListsOnlyTheMatchingEntriesOfTheServerLog()
 		{
-			Session.Run(x =>
+			Session s = Session.Run(x =>
 			{
 				ComboBox filter = x.Get<ComboBox>("cboType");
 				Assert.Equal(new[] { "All Events", "General Server Logs", "Login Events", "Logout Events" }, filter.Items.Cast<string>());
@@ -98,11 +104,15 @@ namespace WCLogView.Tests
 				Assert.Equal(new[] { "1|[Server] Server started without errors", "2|Loading configuration file PtServer.cfg", "3|Check of the license server done" }, NumberAndLog(x));
 				filter.SelectedIndex = 2;
 				Assert.Equal(new[] { "1|User jdoe LOGGED-IN from WS-ACCT-04", "2|User asmith LOGIN-LOST from WS-SALES-11" }, NumberAndLog(x));
+				x.DoubleClickRow(0);
 				filter.SelectedIndex = 3;
 				Assert.Equal(new[] { "1|User jdoe LOGGED-OUT", "2|Logoff message sent to jdoe" }, NumberAndLog(x));
 				x.ChooseLog(3);
 				Assert.Equal(new[] { "All Events" }, filter.Items.Cast<string>());
 			});
+			// The continuation lines of the error left out by the filter stay with the error.
+			Assert.Contains("User jdoe LOGGED-IN from WS-ACCT-04", s.Dialogs[1]);
+			Assert.DoesNotContain("Channel 7", s.Dialogs[1]);
 		}
 
 		static string[] NumberAndLog(Session x)
@@ -168,7 +178,7 @@ namespace WCLogView.Tests
 				x.ChooseLog(1);
 				Assert.Equal(ServerLog, x.Rows);
 			});
-			Assert.Equal("File Not Found: File: \"" + (Session.ServerDir + "\\PtStarter.LOG").ToUpper() + "\"\r\n does not exist.", s.Dialogs[1]);
+			Assert.Equal("File Not Found: File: \"" + (Session.ServerDir.Replace('/', '\\') + "\\PtStarter.LOG").ToUpper() + "\"\r\n does not exist.", s.Dialogs[1]);
 		}
 
 		[Fact]

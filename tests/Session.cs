@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Windows.Forms;
+using Microsoft.Win32;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -14,17 +15,18 @@ namespace WCLogView.Tests
 {
 	/// <summary>
 	/// Runs the program as Main joins it, on its own STA thread, against a fresh copy of
-	/// stubs/server laid beside the test exe (the program reads the logs in its executable's
-	/// folder). A timer records each dialog that opens, hands it to the test's handler and,
-	/// unless the handler takes it, presses its accept button or closes it. The script runs
-	/// once the main form stands alone, then the main form is closed.
+	/// stubs/server laid in a folder of its own, which the stand-in registry's ImagePath names
+	/// (the program reads the logs in that folder). A timer records each dialog that opens,
+	/// hands it to the test's handler and, unless the handler takes it, presses its accept button
+	/// or closes it. The script runs once the main form stands alone, then the main form is closed.
 	/// </summary>
 	public class Session
 	{
-		public static readonly string ServerDir = Path.GetDirectoryName(Application.ExecutablePath);
+		public static readonly string ServerDir = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName(), "Server");
 		public static readonly string ServiceKey = @"SYSTEM\CurrentControlSet\Services\PowerTerm WebConnect Server 5.6";
+		public static readonly string ImagePath = "\"" + ServerDir + "\\PtServer.exe\"";
 		public static readonly string Profile = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-		static readonly string Stubs = FindStubs(ServerDir);
+		static readonly string Stubs = FindStubs(Path.GetDirectoryName(Application.ExecutablePath));
 		static Exception error;
 
 		public frmMain Main;
@@ -37,6 +39,7 @@ namespace WCLogView.Tests
 			string registry = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 			Copy(Path.Combine(Stubs, "registry"), registry);
 			Environment.SetEnvironmentVariable("MONO_REGISTRY_PATH", registry);
+			Registry.LocalMachine.CreateSubKey(ServiceKey).SetValue("ImagePath", ImagePath);
 			Environment.SetEnvironmentVariable("USERPROFILE", Profile);
 			Application.ThreadException += (o, e) => error = error ?? e.Exception;
 		}
